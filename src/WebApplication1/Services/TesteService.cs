@@ -105,8 +105,7 @@ namespace WebApplication1.Services
 						report.Dictionary.Synchronize();
 						report.Render(false);
 						await report.ExportDocumentAsync(StiExportFormat.Pdf, Path.Combine(_hostingEnvironment.ContentRootPath, nomeArquivo));
-						// The caller gets an empty string; the PDF file name is not returned.
-						return "";
+						return nomeArquivo;
 					}
 
 				}
