@@ -10,7 +10,7 @@ class Program
     static void  Main(string[] args)
     {
         var builder = WebApplication.CreateBuilder(args);
-        builder.Services.AddControllers().AddNewtonsoftJson();
+        builder.Services.AddControllers();
         builder.Services.AddEndpointsApiExplorer();
         builder.Services.AddSwaggerGen();
         // Scoped, so each request gets its own TesteService instance.

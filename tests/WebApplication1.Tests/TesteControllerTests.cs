@@ -2,7 +2,6 @@ using System.Net;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
-using Newtonsoft.Json.Linq;
 using UglyToad.PdfPig;
 using WebApplication1.Controllers;
 using Xunit;
@@ -51,7 +50,7 @@ namespace WebApplication1.Tests
 		}
 
 		[Fact]
-		public async Task GeraPdf_SemOsArquivosDoRelatorioResponde400ComAExcecao()
+		public async Task GeraPdf_SemOsArquivosDoRelatorioResponde400ComAMensagem()
 		{
 			var raiz = Directory.CreateTempSubdirectory().FullName;
 			var cliente = _factory.WithWebHostBuilder(b => b.UseContentRoot(raiz)).CreateClient();
@@ -59,8 +58,9 @@ namespace WebApplication1.Tests
 			var resposta = await cliente.PostAsync(Endpoint, null);
 
 			Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
-			var excecao = JObject.Parse(await resposta.Content.ReadAsStringAsync());
-			Assert.Contains("json_teste.json", (string)excecao["Message"]);
+			var mensagem = await resposta.Content.ReadAsStringAsync();
+			Assert.Contains("json_teste.json", mensagem);
+			Assert.DoesNotContain("StackTrace", mensagem);
 			Directory.Delete(raiz);
 		}
 	}

@@ -38,10 +38,10 @@ namespace WebApplication1.Controllers
 			}
 			catch (Exception e)
 			{
-				// Any failure is logged in full and sent back as 400 with the exception object as
+				// Any failure is logged in full and sent back as 400 with the exception message as
 				// its body.
 				_logger.LogError(e.ToString());
-				return BadRequest(e);
+				return BadRequest(e.Message);
 			}
 		}
 	}
