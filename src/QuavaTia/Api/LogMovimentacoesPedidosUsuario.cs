@@ -39,7 +39,7 @@ public class LogMovimentacoesPedidosUsuario
             double ValorMovimentado = 0;
             listaMovs.ForEach(x =>
             {
-                ValorMovimentado -= -(x.ValorMovimentado);
+                ValorMovimentado += x.ValorMovimentado;
             });
             Saidas = Math.Abs(ValorMovimentado);
     }
